@@ -7,8 +7,8 @@ namespace Ninuki
 	{
 		private List<int> moveLog;	// 指した手の記録
 		/// <summary>
-		/// After AddLog this is the index of the last move; during replay it is the number of moves
-		/// shown on the board.
+		/// After AddLog this is the index of the last move; after GameEnd and during replay it is the
+		/// number of moves shown on the board.
 		/// </summary>
 		private int current;	// 再生中の手番 = 記録された最新の手の番号+1
 		// 再生する盤
@@ -46,7 +46,7 @@ namespace Ninuki
 		public void AddLog(int move)
 		{
 			moveLog.Add(move);
-			// Leaves current at the last move's index; GameEnd sets the same value.
+			// Leaves current at the last move's index; GameEnd sets it to the number of moves.
 			current = moveLog.Count - 1;
 		}
 
@@ -62,7 +62,7 @@ namespace Ninuki
 			{
 				throw new Exception("GameEnd should not be called without log");
 			}
-			current = moveLog.Count - 1;
+			current = moveLog.Count;
 			bwdEnabled = true;
 		}
 
