@@ -29,16 +29,67 @@ namespace Ninuki.Tests
 		}
 
 		[Fact]
-		public void MainFormPlacesAClickedStone()
+		public void MainFormAnswersAClickWithTheComputersStone()
 		{
 			using(MainForm form = new MainForm())
 			{
 				form.BoardClick(null, Click(180, 180));
 				Assert.True(form.board.BoardIsBlack(GameContext.XY(4, 4)));
-				int spaces = form.board.NumSpace;
+				Assert.Equal(79, form.board.NumSpace);
+				Assert.Equal("Black (you) to move.", form.status.Text);
 				form.BoardClick(null, Click(180, 180));
-				Assert.Equal(spaces, form.board.NumSpace);
+				Assert.Equal(79, form.board.NumSpace);
 			}
+		}
+
+		[Fact]
+		public void MainFormEndsAndLogsTheGameAtFiveInARow()
+		{
+			int win = PlayerTests.Logged("H0L2", "Win");
+			int total = PlayerTests.Logged("H0L2", "Total");
+			using(MainForm form = new MainForm())
+			{
+				int[] moves = {1,1, 0,8, 2,1, 2,8, 3,1, 4,8, 4,1, 6,8};
+				for(int i = 0; i < moves.Length; i += 2)
+					form.board.Put(GameContext.XY(moves[i], moves[i + 1]));
+				form.BoardClick(null, Click(5 * 40 + 20, 1 * 40 + 20));
+				Assert.Equal("Black (you) wins.", form.status.Text);
+				Assert.Equal(win + 1, PlayerTests.Logged("H0L2", "Win"));
+				Assert.Equal(total + 1, PlayerTests.Logged("H0L2", "Total"));
+				Assert.True(form.replay.BwdEnabled);
+				form.BoardClick(null, Click(180, 180));
+				Assert.True(form.board.IsSpace(GameContext.XY(4, 4)));
+			}
+		}
+
+		[Fact]
+		public void ReplayStepsThroughTheFinishedGame()
+		{
+			GrafixBoard board = new GrafixBoard(new PictureBox());
+			board.Init(0);
+			ReplayControl replay = new ReplayControl(board);
+			replay.Clear();
+			int[] moves = {GameContext.XY(4, 4), GameContext.XY(4, 5), GameContext.XY(3, 3)};
+			foreach(int move in moves)
+			{
+				board.Put(move);
+				replay.AddLog(move);
+			}
+			Assert.False(replay.BwdEnabled || replay.FwdEnabled);
+			replay.GameEnd();
+			Assert.True(replay.BwdEnabled && !replay.FwdEnabled);
+			replay.Back();
+			Assert.Equal(81 - 2, board.NumSpace);
+			Assert.True(board.IsSpace(GameContext.XY(3, 3)) && board.BoardIsWhite(GameContext.XY(4, 5)));
+			Assert.True(replay.BwdEnabled && replay.FwdEnabled);
+			replay.ToBegin();
+			Assert.Equal(81, board.NumSpace);
+			Assert.True(!replay.BwdEnabled && replay.FwdEnabled);
+			replay.Fwd();
+			Assert.True(board.BoardIsBlack(GameContext.XY(4, 4)) && board.NumSpace == 80);
+			replay.ToEnd();
+			Assert.Equal(81 - 3, board.NumSpace);
+			Assert.True(replay.BwdEnabled && !replay.FwdEnabled);
 		}
 	}
 }
