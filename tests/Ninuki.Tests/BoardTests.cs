@@ -42,18 +42,22 @@ namespace Ninuki.Tests
 			}
 		}
 
-		[Fact]
-		public void MainFormEndsAndLogsTheGameAtFiveInARow()
+		[Theory]
+		// Black's click at (5,1) makes five.
+		[InlineData(new int[] {1,1, 0,8, 2,1, 2,8, 3,1, 4,8, 4,1, 6,8}, 5, 1, "Black (you) wins.")]
+		// Black's click at (5,6) makes a second open four: the computer's GetMove() gives 0.
+		[InlineData(new int[] {2,1, 8,0, 3,1, 8,2, 4,1, 8,4, 5,1, 0,8, 2,6, 2,8, 3,6, 4,8, 4,6, 8,8}, 5, 6,
+			"White (computer) resigns. Black (you) wins.")]
+		public void MainFormEndsAndLogsTheGame(int[] moves, int x, int y, string result)
 		{
 			int win = PlayerTests.Logged("H0L2", "Win");
 			int total = PlayerTests.Logged("H0L2", "Total");
 			using(MainForm form = new MainForm())
 			{
-				int[] moves = {1,1, 0,8, 2,1, 2,8, 3,1, 4,8, 4,1, 6,8};
 				for(int i = 0; i < moves.Length; i += 2)
 					form.board.Put(GameContext.XY(moves[i], moves[i + 1]));
-				form.BoardClick(null, Click(5 * 40 + 20, 1 * 40 + 20));
-				Assert.Equal("Black (you) wins.", form.status.Text);
+				form.BoardClick(null, Click(x * 40 + 20, y * 40 + 20));
+				Assert.Equal(result, form.status.Text);
 				Assert.Equal(win + 1, PlayerTests.Logged("H0L2", "Win"));
 				Assert.Equal(total + 1, PlayerTests.Logged("H0L2", "Total"));
 				Assert.True(form.replay.BwdEnabled);

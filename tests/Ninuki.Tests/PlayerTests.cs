@@ -26,16 +26,6 @@ namespace Ninuki.Tests
 		}
 
 		[Fact]
-		public void GivesNoMoveWhenEveryMoveLoses()
-		{
-			// Black holds two open fours, (2,1)-(5,1) and (2,6)-(5,6); white is to move.
-			AccumulatedGC gc = GameContextTests.Play(0, 2,1, 8,0, 3,1, 8,2, 4,1, 8,4, 5,1, 0,8,
-				2,6, 2,8, 3,6, 4,8, 4,6, 8,8, 5,6);
-			Assert.Equal(GameContext.white, gc.NextTurn);
-			Assert.Equal(0, MoveOf(gc, 2));
-		}
-
-		[Fact]
 		public void SortOrdersScoresFromHighToLow()
 		{
 			long[] scores = {3, 9, -5, 9, 0, 7, long.MinValue, 1, long.MaxValue, 3};
