@@ -30,7 +30,7 @@ namespace Ninuki
 
 		public void Init()
 		{
-			base.Init();
+			base.Init(handicap);
 			prev = null;
 		}
 
@@ -39,7 +39,7 @@ namespace Ninuki
 			// The snapshot must be taken before the base Put, which changes the board.
 			prev = new GameContext();
 			prev.CopyFrom(this);
-			base.Put(row,col);
+			base.Put(GameContext.XY(row,col));
 		}
 		public void Put(int loc)
 		{

@@ -15,11 +15,11 @@ namespace Ninuki
         public static string Hex(long i)
         {
             string ret = "";
-            // Negative input makes i % 16 negative, and Substring then throws.
+            // A negative value is read as its 64-bit two's complement, e.g. -1 → "ffffffffffffffff".
             while (i != 0)
             {
-                ret = hexdec.Substring((int)(i % 16), 1) + ret;
-                i /= 16;
+                ret = hexdec.Substring((int)(i & 15), 1) + ret;
+                i = (long)((ulong)i >> 4);
             }
             return ret;
         }

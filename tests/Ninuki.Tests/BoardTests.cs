@@ -26,6 +26,14 @@ namespace Ninuki.Tests
 			Assert.Equal(Color.Black.ToArgb(), image.GetPixel(3 * 40 + 10, 1 * 40 + 10).ToArgb());
 			Assert.Equal(Color.Olive.ToArgb(), image.GetPixel(1 * 40 + 10, 3 * 40 + 10).ToArgb());
 			Assert.False(board.HandleClick(Click(130, 60)));
+			// White's five on row 7, put through Put(x, y), ends the game.
+			for(int i = 0; i < 4; i++)
+			{
+				board.Put(i, 7);
+				board.Put(i, 5);
+			}
+			board.Put(4, 7);
+			Assert.True(board.IsLosed);
 		}
 
 		[Fact]
