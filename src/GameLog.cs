@@ -1,4 +1,4 @@
-using Win32API = Microsoft.Win32;
+using Microsoft.Win32;
 
 namespace Ninuki
 {
@@ -11,16 +11,16 @@ namespace Ninuki
 		private const string sWin = "Win";
 		private const string sTotal = "Total";
 		private enum Result {win,draw,loss}
-		private Win32API.RegistryKey regkey;
+		private RegistryKey regkey;
 
 		public GameLog()
 		{
-			regkey = Win32API.Registry.CurrentUser.CreateSubKey(registryKeyPath);
+			regkey = Registry.CurrentUser.CreateSubKey(registryKeyPath);
 		}
 
 		public void Log(string handicapAndLevel,bool winFlag)
 		{
-			Win32API.RegistryKey k = regkey.CreateSubKey(handicapAndLevel);
+			RegistryKey k = regkey.CreateSubKey(handicapAndLevel);
 			if(winFlag)
 			{
 				// The value is absent before the first game, so it defaults to 0; it is stored as
