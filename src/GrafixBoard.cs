@@ -34,12 +34,12 @@ namespace Ninuki
 			prev = null;
 		}
 
-		public void Put(int row,int col)
+		public void Put(int x,int y)
 		{
 			// The snapshot must be taken before the base Put, which changes the board.
 			prev = new GameContext();
 			prev.CopyFrom(this);
-			base.Put(GameContext.XY(row,col));
+			base.Put(GameContext.XY(x,y));
 		}
 		public void Put(int loc)
 		{
@@ -50,11 +50,10 @@ namespace Ninuki
 		public bool HandleClick(EventArgs e)
 		{
 			MouseEventArgs me = (MouseEventArgs) e;
-			// Divides by the 40 px cell size; the X coordinate is passed to XY as its first
-			// argument.
-			int row = me.Location.X / XYStep;
-			int col = me.Location.Y / XYStep;
-			int loc = GameContext.XY(row,col);
+			// Divides by the 40 px cell size.
+			int x = me.Location.X / XYStep;
+			int y = me.Location.Y / XYStep;
+			int loc = GameContext.XY(x,y);
 			if(this.IsSpace(loc))
 			{
 				lastMove= loc;
