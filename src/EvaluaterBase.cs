@@ -8,7 +8,7 @@ namespace Ninuki
 		/// <summary>
 		/// 2^62, so negating it or adding small scores does not overflow a long.
 		/// </summary>
-		public const long maxScore = (long)1<<62;
+		public const long maxScore = 1L<<62;
         protected long score_black;	// çåÇÃï]âøã…
         protected long score_white;
 		/// <summary>
@@ -33,7 +33,7 @@ namespace Ninuki
 			// åªÇÍë±ÇØÇÈãCÇ…ÇËÇ»Ç¡ÇƒÇµÇ‹Ç¡ÇΩÅBélÇ¶Ç¢ÇÈì‡Ç…ÉuÉçÉbÉNÉåÉXÇ∆ÇÕì¸ÇÍä∑Ç¶ÇÈÇ◊Ç´Ç©íçà”
 			if((sc_in & 0x70) == 0)
 			{
-				scw = scoreTable[sc_in/0x01];
+				scw = scoreTable[sc_in];
 			}
             
             // Ç±ÇÍÇà»â∫ÇÃÇ™beutifyÇ∑Ç◊Ç´Ç©ÇæÇ™éüÇÃÇÊÇ§Ç…éûä‘ÇâΩÇ”ÇÆ

@@ -69,13 +69,10 @@ namespace Ninuki
 		public byte NextTurn{get{return turn;}}
 		protected static byte EnemyOf(byte player)
 		{
-			int rv = 0;
-			if (player != 0)
-				rv = 0;
+			if (player != black)
+				return black;
 			else
-				rv = 1;
-
-			return (byte)rv;
+				return white;
 		}
 
 		// board[] ÇçléÊÇ∑ÇÈÉCÉìÉfÉbÉNÉXÇìæÇÈ ñÃâ§Ç†ÇËÇ™ÇΩÇ≠çdóvÇ»ãCÇ∆Ç∑ÇÈ

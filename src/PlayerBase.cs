@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Ninuki
 {
@@ -132,7 +131,6 @@ namespace Ninuki
             }
             long L = low_limit;
             SortedMove sm = new SortedMove();
-            sm = new SortedMove();
             for (int i = 0; i < nRo; ++i)
             {
                 for (int j = 0; j < nRo; ++j)

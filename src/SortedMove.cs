@@ -8,8 +8,8 @@ namespace Ninuki
     /// </summary>
     class SortedMove
     {
-        public const long maxLongValue = 0x7fffffffffffffff;
-        public const long minLongValue = unchecked((long)0x8000000000000000);
+        public const long maxLongValue = long.MaxValue;
+        public const long minLongValue = long.MinValue;
         private const int nRo = 9;
         protected long[] scores;
         protected byte[] moves;
