@@ -59,9 +59,9 @@ namespace Ninuki
 		protected void Accmulate()
 		{
             int zi;
-            int x = 11;
+            int x = ulc;
             int y = 0;
-			for(;y<9;y++)
+			for(;y<nRo;y++)
 			{
 				for(int j=0; j<5; j++)
                 {
@@ -70,9 +70,9 @@ namespace Ninuki
                 }
 				x+=10;
 			}
-			x = 11;
+			x = ulc;
 			y = 0;
-			for(;y<9;y++)
+			for(;y<nRo;y++)
 			{
                 zi = 1;
 				for(int i=0;i<4;i++)
@@ -85,12 +85,12 @@ namespace Ninuki
 				}
 				x+=10;
 			}
-			x = 11;
+			x = ulc;
 			y = 0;
 			// Vertical windows start in rows 0..4 of each column, and the step is +10.
 			for(;y<5;y++)
 			{
-				for(int j=0; j<9; j++)
+				for(int j=0; j<nRo; j++)
                 {
 						accTate[x+j] = board[x+j];
                 }
@@ -99,11 +99,11 @@ namespace Ninuki
             zi = 10;
 			for(int i=0;i<4;i++)
 			{
-				x = 11;// ulc
+				x = ulc;
 				y = 0;
 				for(;y<5;y++)
 				{
-				for(int j=0; j<9; j++)
+				for(int j=0; j<nRo; j++)
                 {
 						accTate[x+j] += board[x+j+zi];
                 }
@@ -138,7 +138,7 @@ namespace Ninuki
 				zi += 9;
 			}
 			// Down-right diagonals start at column 0 and step +11.
-			x = 11;// ulc
+			x = ulc;
 			y = 0;
 			for(;y<5;y++)
 			{
@@ -151,7 +151,7 @@ namespace Ninuki
             zi = 11;
 			for(int i=0;i<4;i++)
 			{
-				x = 11;// ulc
+				x = ulc;
 				y = 0;
 				for(;y<5;y++)
 				{
@@ -169,9 +169,9 @@ namespace Ninuki
 
 		private bool IsGameEnd()
 		{
-            int x = 11;
+            int x = ulc;
             int y = 0;
-			for(; y<9; y++)
+			for(; y<nRo; y++)
 			{
 				int i=0;
 				while(i<5)
@@ -189,12 +189,12 @@ namespace Ninuki
 				}
 				x+=10;
 			}
-			x = 11;
+			x = ulc;
 			y = 0;
 			for(; y<5; y++)
 			{
 				int i=0;
-				while(i<9)
+				while(i<nRo)
 				{
 					switch(accTate[x+i])
 					{
@@ -227,7 +227,7 @@ namespace Ninuki
 				}
 				x+=10;
 			}
-			x = 11;
+			x = ulc;
 			y = 0;
 			for(; y<5; y++)
 			{

@@ -26,12 +26,12 @@ namespace Ninuki
 			long scb = 0;
 			// A window counts for black only if it holds no white stones; for example, 0x30 gives
 			// scoreTable[3].
-			if((sc_in & 0x07) == 0)
+			if((sc_in & whiteMask) == 0)
 			{
 				scb = scoreTable[sc_in >> 4];
 			}
 			// åªÇÍë±ÇØÇÈãCÇ…ÇËÇ»Ç¡ÇƒÇµÇ‹Ç¡ÇΩÅBélÇ¶Ç¢ÇÈì‡Ç…ÉuÉçÉbÉNÉåÉXÇ∆ÇÕì¸ÇÍä∑Ç¶ÇÈÇ◊Ç´Ç©íçà”
-			if((sc_in & 0x70) == 0)
+			if((sc_in & blackMask) == 0)
 			{
 				scw = scoreTable[sc_in];
 			}
@@ -65,9 +65,9 @@ namespace Ninuki
 			score_black = 0;
 			score_white = 0;
 
-            int x = 11;
+            int x = ulc;
             int y = 0;
-            for(;y<9;y++)
+            for(;y<nRo;y++)
 			{
 				for(int j=0; j<5; j++)
 				{
@@ -75,16 +75,16 @@ namespace Ninuki
 				}
 				x+=10;
 			}
-			x = 11;
+			x = ulc;
 			for(y=0; y<5; y++)
 			{
-				for(int j = 0; j<9; j++)
+				for(int j = 0; j<nRo; j++)
 				{
 					scoring(accTate[x+j]);
 				}
 				x+=10;
 			}
-			x = 11;
+			x = ulc;
 			for(y=0; y<5; y++)
 			{
 				for(int j = 0; j<5; j++)

@@ -23,7 +23,7 @@ namespace Ninuki
 		{
 			pic = picBox;
 			// 9 cells of 40 px; the grid lines run through the cell centres at offset 20.
-			imageBuffer = new System.Drawing.Bitmap(XYStep*9,XYStep*9);
+			imageBuffer = new System.Drawing.Bitmap(XYStep*nRo,XYStep*nRo);
 			graphicsBuffer = System.Drawing.Graphics.FromImage(imageBuffer);
 			prev = null;
 		}
@@ -96,16 +96,16 @@ namespace Ninuki
 			graphicsBuffer.Clear(Color.Olive);
 
 			int i=0;
-			for(;i<9;i++)
+			for(;i<nRo;i++)
 			{
 				graphicsBuffer.FillRectangle(Brushes.Black, XYStep*i+20-1, 19,2,322);
 				graphicsBuffer.FillRectangle(Brushes.Black, 19, XYStep*i+20-1,322,2);
 			}
 
 			i=0;
-			for(;i<9;i++)
+			for(;i<nRo;i++)
 			{
-				for(int j=0;j<9;j++)
+				for(int j=0;j<nRo;j++)
 				{
 					switch(board[GameContext.XY(i,j)])
 					{

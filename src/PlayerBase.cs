@@ -5,8 +5,8 @@ namespace Ninuki
 {
     class PlayerBase
     {
-        const int nRo = 9;
-        const long maxScore = 4611686018427387904;
+        const int nRo = GameContext.nRo;
+        const long maxScore = EvaluaterBase.maxScore;
         public int level;
         string name;
         bool isHuman;

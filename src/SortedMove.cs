@@ -10,7 +10,7 @@ namespace Ninuki
     {
         public const long maxLongValue = long.MaxValue;
         public const long minLongValue = long.MinValue;
-        private const int nRo = 9;
+        private const int nRo = GameContext.nRo;
         protected long[] scores;
         protected byte[] moves;
         public int count;
